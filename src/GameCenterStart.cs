@@ -1,0 +1,32 @@
+using UnityEngine;
+
+public class GameCenterStart : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	    
+	}
+
+    /// <summary>
+    /// The success branch is empty; only a failure is logged.
+    /// </summary>
+    void ProcessAuthentication(bool success)
+    {
+
+        if (success)
+        {
+            
+        }
+        else
+        {
+            Debug.Log("Failed to authenticate");
+        }
+
+    }
+
+}

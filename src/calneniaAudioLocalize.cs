@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class calneniaAudioLocalize : MonoBehaviour {
+
+    public GameObject audioJPN;
+    public GameObject audioENG;
+    private string language;
+
+	// Use this for initialization
+	void Start () {
+
+        // This value is overwritten below by the Android locale.
+        language = Application.systemLanguage.ToString();
+
+        // JavaClassとやらの取得
+        AndroidJavaClass activityClass = new AndroidJavaClass(
+            "java/util/Locale");
+        // getDefault()を取得
+        AndroidJavaObject operatorName = activityClass.CallStatic<AndroidJavaObject>(
+            "getDefault");
+        // その中のgetLanguage()を取得
+        language = operatorName.Call<string>("getLanguage");
+
+        if(language == "ja")
+        {
+            // Maps the locale code onto Unity's language name so one comparison below covers both
+            // sources.
+            language = "Japanese";
+        }
+
+        if ("Japanese" != language)
+        {
+            // Any language other than Japanese falls back to the English audio.
+            audioENG.SetActive(true);
+        }
+        else
+        {
+            audioJPN.SetActive(true);
+        }
+        
+	}
+}

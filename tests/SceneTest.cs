@@ -1,4 +1,6 @@
+using System;
 using System.Globalization;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -9,6 +11,19 @@ public abstract class SceneTest {
 	protected SceneTest() {
 		Engine.Reset();
 		Language("en-US");
+	}
+
+	// What the scripts and the stand-ins log while the action runs.
+	protected static string Log(Action action) {
+		var log = new StringWriter();
+		var console = Console.Out;
+		Console.SetOut(log);
+		try {
+			action();
+		} finally {
+			Console.SetOut(console);
+		}
+		return log.ToString();
 	}
 
 	protected static void Language(string culture) {

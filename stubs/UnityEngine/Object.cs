@@ -34,6 +34,8 @@ namespace UnityEngine {
 			go.transform.root.gameObject.keep = true;
 		}
 
+		public static T[] FindObjectsOfType<T>() where T : Component { return Engine.All<T>().ToArray(); }
+
 		public static Object Instantiate(Object original) { return Clone(original, null, Quaternion.identity); }
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }

@@ -19,6 +19,8 @@ namespace UnityEngine {
 		internal static readonly List<KeyValuePair<string, Action>> levels = new List<KeyValuePair<string, Action>>();
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
 		static int frame;
+		internal static bool ticking;
+		internal static int levelToLoad = -1;
 
 		// Empties the scene, the prefabs, the levels, PlayerPrefs, the clock, the input and the
 		// services' state.
@@ -26,6 +28,8 @@ namespace UnityEngine {
 			objects.Clear();
 			prefabs.Clear();
 			levels.Clear();
+			ticking = false;
+			levelToLoad = -1;
 			PlayerPrefs.data.Clear();
 			Time.time = Time.deltaTime = 0;
 			Input.EndFrame();
@@ -68,6 +72,7 @@ namespace UnityEngine {
 
 		public static void Tick(float seconds) {
 			frame++;
+			ticking = true;
 			Time.deltaTime = seconds;
 			Time.time += seconds;
 			PhotonNetwork.Dispatch();
@@ -87,6 +92,9 @@ namespace UnityEngine {
 			foreach (var b in Scripts()) if (b.enabledNow && b.started) Call(b, "OnGUI");
 			PhotonNetwork.Serialize();
 			Input.EndFrame();
+			ticking = false;
+			if (levelToLoad >= 0) Application.Load(levelToLoad);
+			levelToLoad = -1;
 		}
 
 		internal static bool Step(Routine r) {

@@ -111,12 +111,15 @@ namespace UnityEngine {
 
 		public static void LoadLevel(string name) { LoadLevel(Engine.levels.FindIndex(l => l.Key == name)); }
 
-		// Destroys every object that DontDestroyOnLoad does not keep, then builds the level.
+		// Within a frame, the level loads at the end of it.
 		public static void LoadLevel(int index) {
-			if (index < 0 || index >= Engine.levels.Count) {
-				Debug.Log("Application.LoadLevel: no such level " + index);
-				return;
-			}
+			if (index < 0 || index >= Engine.levels.Count) Debug.Log("Application.LoadLevel: no such level " + index);
+			else if (Engine.ticking) Engine.levelToLoad = index;
+			else Load(index);
+		}
+
+		// Destroys every object that DontDestroyOnLoad does not keep, then builds the level.
+		internal static void Load(int index) {
 			foreach (var g in Engine.objects.ToArray())
 				if (!g.destroyed && g.transform.parent == null && !g.keep && !g.asset) g.Destroy();
 			loadedLevel = index;

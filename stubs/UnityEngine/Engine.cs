@@ -135,7 +135,7 @@ namespace UnityEngine {
 		}
 
 		// What Photon's callbacks and the app's pause use: the message goes to every active script.
-		public static void Broadcast(string methodName, object value) {
+		internal static void Broadcast(string methodName, object value) {
 			foreach (var b in Scripts()) if (b.enabledNow) Call(b, methodName, value);
 		}
 

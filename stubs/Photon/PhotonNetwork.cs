@@ -13,7 +13,7 @@ namespace Photon {
 	}
 }
 
-public enum PhotonTargets { All, Others, MasterClient, AllBuffered, OthersBuffered }
+public enum PhotonTargets { All }
 
 public class PhotonPlayer {
 	public readonly int ID;
@@ -51,8 +51,8 @@ public class PhotonView : Photon.MonoBehaviour {
 
 	public bool isMine { get { return ownerId == 0 ? PhotonNetwork.isMasterClient : ownerId == PhotonNetwork.player.ID; } }
 
+	// Runs the [RPC] method on this client; the other devices are stand-ins and run nothing.
 	public void RPC(string methodName, PhotonTargets target, params object[] parameters) {
-		if (target == PhotonTargets.Others || target == PhotonTargets.OthersBuffered || (target == PhotonTargets.MasterClient && !PhotonNetwork.isMasterClient)) return;
 		foreach (var b in gameObject.components.OfType<UnityEngine.MonoBehaviour>().ToArray())
 			foreach (var m in b.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
 				if (m.Name == methodName && m.IsDefined(typeof(RPC), true)) m.Invoke(b, BindingFlags.DoNotWrapExceptions, null, parameters, null);

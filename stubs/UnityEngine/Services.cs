@@ -10,7 +10,7 @@ using System.Linq;
 using System.Text;
 
 namespace UnityEngine {
-	public enum KeyCode { None, C, Escape, Home, Menu }
+	public enum KeyCode { C, Escape, Home, Menu }
 	public enum SystemLanguage { English, Japanese, Unknown }
 	public enum QueueMode { CompleteOthers, PlayNow }
 

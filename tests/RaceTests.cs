@@ -24,6 +24,9 @@ public class RaceTests : SceneTest {
 		return Find("player1");
 	}
 
+	// The stage's floors: the views that the room owns, spawned from prefabs.
+	static PhotonView[] Floors() { return Object.FindObjectsOfType<PhotonView>().Where(v => v.ownerId == 0 && v.gameObject.name.EndsWith("(Clone)")).ToArray(); }
+
 	static void Goal(GameObject player) { Find("goal").SendMessage("OnTriggerEnter", player.GetComponent<Collider>()); }
 
 	static GameObject RemotePlayer(PhotonPlayer device) {
@@ -60,7 +63,7 @@ public class RaceTests : SceneTest {
 		Assert.NotNull(Find("readyGo"));
 		Assert.True(Find("readyVoice").audio.isPlaying);
 		Assert.False(PhotonNetwork.room.visible || PhotonNetwork.room.open);
-		Assert.Equal(39, Object.FindObjectsOfType<PhotonView>().Count(v => v.ownerId == 0 && v.gameObject.name.EndsWith("(Clone)")));
+		Assert.Equal(39, Floors().Length);
 
 		Engine.Run(2.8f);
 		Assert.False(Find("goVoice").audio.isPlaying);
@@ -82,7 +85,7 @@ public class RaceTests : SceneTest {
 	[Fact]
 	public void EachFloorComesFromItsBand() {
 		StartMatch();
-		var floors = Object.FindObjectsOfType<PhotonView>().Where(v => v.ownerId == 0 && v.gameObject.name.EndsWith("(Clone)")).ToArray();
+		var floors = Floors();
 		string[] plain = { "floor01", "floor02", "floor03", "floor04", "floor05", "floor06", "floor07", "floor08", "floor09", "floor10" };
 		string[] dummy = { "dummyFloor01", "dummyFloor02", "dummyFloor03" }, moving = { "moveFloor01", "moveFloor02", "moveFloor03" };
 		string[][] bands = { plain, plain.Concat(dummy).ToArray(), plain.Concat(moving).ToArray(), plain.Take(3).Concat(dummy).Concat(moving).ToArray() };

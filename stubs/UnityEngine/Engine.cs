@@ -84,12 +84,14 @@ namespace UnityEngine {
 				body.velocity = body.velocity + new Vector3(0, -9.81f, 0) * seconds;
 				body.transform.position = body.transform.position + body.velocity * seconds;
 			}
-			foreach (var b in Scripts()) if (b.enabledNow && b.started) Call(b, "Update");
-			foreach (var b in Scripts())
+			// Scripts made after Start's pass wait for the next frame, so one list serves the rest.
+			var started = Scripts().Where(b => b.started).ToArray();
+			foreach (var b in started) if (b.enabledNow) Call(b, "Update");
+			foreach (var b in started)
 				foreach (var r in b.routines.ToArray())
 					if (b.enabledNow && r.frame < frame && Time.time >= r.wakeAt && !Step(r)) b.routines.Remove(r);
-			foreach (var b in Scripts()) if (b.enabledNow && b.started) Call(b, "LateUpdate");
-			foreach (var b in Scripts()) if (b.enabledNow && b.started) Call(b, "OnGUI");
+			foreach (var b in started) if (b.enabledNow) Call(b, "LateUpdate");
+			foreach (var b in started) if (b.enabledNow) Call(b, "OnGUI");
 			PhotonNetwork.Serialize();
 			Input.EndFrame();
 			ticking = false;

@@ -35,11 +35,11 @@ public class CalneniaPlayerControl : Photon.MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// The name lets GamePlayerLabel find this object; the sprite index is owner ID minus one,
-		// so IDs must run from 1 to the sprite count.
+		// wrapping at the sprite count for IDs above it.
 		gameObject.name = "player" + photonView.ownerId.ToString ();
 
 		//Sprite変更
-		spriteObj.GetComponent<SpriteRenderer> ().sprite = playerSprites[photonView.ownerId - 1];
+		spriteObj.GetComponent<SpriteRenderer> ().sprite = playerSprites[(photonView.ownerId - 1) % playerSprites.Length];
 		
 		nowX = transform.position.x;
 

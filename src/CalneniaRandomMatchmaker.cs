@@ -18,8 +18,8 @@ public class CalneniaRandomMatchmaker : Photon.MonoBehaviour {
 	private GameObject mainCamera;										//メインカメラ用
 
 	/// <summary>
-	/// One start x position per player, indexed by player ID minus one, so only IDs 1 to 4 have a
-	/// slot.
+	/// One start x position per player, indexed by player ID minus one. A player who joins after
+	/// another left gets ID 5 or higher, so the index wraps after four.
 	/// </summary>
 	private float[] startXpos = new float[]{-4.5f, -0.5f, 0.5f, 4.5f};	//４か所の位置テーブル
 
@@ -274,7 +274,7 @@ public class CalneniaRandomMatchmaker : Photon.MonoBehaviour {
 		mainCamera.SetActive(false);
 
 		//Playerプレハブ指定して生成
-		Vector3 myPos = new Vector3(startXpos[PhotonNetwork.player.ID-1], 0, 0);
+		Vector3 myPos = new Vector3(startXpos[(PhotonNetwork.player.ID-1) % startXpos.Length], 0, 0);
 		GameObject player01 = (GameObject)PhotonNetwork.Instantiate("calneniaPlayerPrefab", myPos, Quaternion.identity, 0);
 		
 		//PlayerフォトンViewをここで決めとく

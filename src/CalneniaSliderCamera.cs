@@ -36,7 +36,7 @@ public class CalneniaSliderCamera : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 
-		// Integer division: a width of 480 gives 2*1=2, and widths under 320 give 0.
-		screenAjust = 2*(Screen.width/320);
+		// Integer division: a width of 480 gives 2*1=2, and widths under 320 count as 320.
+		screenAjust = 2*Mathf.Max(1, Screen.width/320);
 	}
 }

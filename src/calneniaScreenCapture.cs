@@ -16,9 +16,9 @@ public class calneniaScreenCapture : MonoBehaviour {
 		
 		if(Input.GetKeyUp(KeyCode.C))
         {
-			// captureSize is the supersize factor. Naming files by the frame time can repeat a
-			// name and overwrite an earlier shot.
-			Application.CaptureScreenshot(Time.deltaTime.ToString() + ".png", captureSize);
+			// captureSize is the supersize factor. Files are named by the time since start-up, so
+			// each shot keeps its own file.
+			Application.CaptureScreenshot(Time.realtimeSinceStartup.ToString() + ".png", captureSize);
 		}
 	}
 }

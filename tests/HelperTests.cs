@@ -227,10 +227,16 @@ public class HelperTests : SceneTest {
 		Assert.Equal("480", size.widthText.text);
 		Assert.Equal("800", size.heightText.text);
 
-		Engine.Key(KeyCode.C, false);
-		Engine.Tick(0.25f);
-		var png = File.ReadAllBytes("0.25.png");
-		File.Delete("0.25.png");
+		// Two shots at a steady frame rate are two files.
+		var before = Directory.GetFiles(".", "*.png");
+		for (int i = 0; i < 2; i++) {
+			Engine.Key(KeyCode.C, false);
+			Engine.Tick(0.25f);
+		}
+		var shots = Directory.GetFiles(".", "*.png").Except(before).ToArray();
+		var png = File.ReadAllBytes(shots[0]);
+		foreach (var shot in shots) File.Delete(shot);
+		Assert.Equal(2, shots.Length);
 		Assert.Equal(new byte[] { 137, 80, 78, 71 }, png.Take(4));
 		Assert.Equal(960, png[18] << 8 | png[19]);
 	}
@@ -246,8 +252,11 @@ public class HelperTests : SceneTest {
 		Assert.Equal(turns, count.nrOfRotations);
 	}
 
-	[Fact]
-	public void SliderCameraTurnsByTheDragOverTheScreenScale() {
+	[Theory]
+	[InlineData(480)]
+	[InlineData(240)]
+	public void SliderCameraTurnsByTheDragOverTheScreenScale(int width) {
+		Screen.width = width;
 		var camera = new GameObject("camera");
 		var slider = Add<CalneniaSliderCamera>("slider");
 		slider.mainCamera = camera;

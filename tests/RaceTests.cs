@@ -39,6 +39,8 @@ public class RaceTests : SceneTest {
 	public void MatchmakingJoinsAnOpenRoomAndGivesTheButtonToTheMaster() {
 		var room = PhotonServer.CreateRoom("other", true, true, 4);
 		var first = PhotonServer.Join(room);
+		// Three devices come and go first, so this player gets ID 5.
+		for (int i = 0; i < 3; i++) PhotonServer.Leave(room, PhotonServer.Join(room));
 		Join();
 		Assert.Same(room, PhotonNetwork.room);
 		Assert.Equal("2/4", Text("waitNum"));
@@ -50,6 +52,12 @@ public class RaceTests : SceneTest {
 		Assert.Equal("1/4", Text("waitNum"));
 		Assert.NotNull(Find("startButton"));
 		Assert.Null(Find("help"));
+
+		Find("startButton").SendMessage("OnClick");
+		Engine.Tick(1 / 30f);
+		Assert.Equal(-4.5f, Find("player5").transform.position.x);
+		Assert.NotNull(Find("PlayerCamera(Clone)"));
+		Assert.Equal("5P", Text("GamePlayerLabel(Clone)"));
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine's value types: Vector3, Quaternion, Color and Rect.
+// Stand-in for the Unity engine's value types: Vector3, Quaternion, Color and Rect, and Mathf.
 using System;
 
 namespace UnityEngine {
@@ -69,5 +69,9 @@ namespace UnityEngine {
 		}
 
 		internal bool Contains(float px, float py) { return px >= x && px < x + width && py >= y && py < y + height; }
+	}
+
+	public static class Mathf {
+		public static int Max(int a, int b) { return a > b ? a : b; }
 	}
 }

@@ -8,9 +8,9 @@ public class DamageObject : Photon.MonoBehaviour {
 	private float nowZ;
 	// Use this for initialization
 	void Start () {
-		nowZ = transform.position.z;
-		nowX = transform.position.x;
-		nowY = transform.position.y;
+		nowZ = transform.localPosition.z;
+		nowX = transform.localPosition.x;
+		nowY = transform.localPosition.y;
 	}
 	
 	// Update is called once per frame

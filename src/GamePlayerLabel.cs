@@ -21,7 +21,7 @@ public class GamePlayerLabel : Photon.MonoBehaviour {
 		// Finds the object that CalneniaPlayerControl names "player" plus owner ID; the label
 		// first reads like "2P".
 		SetPlayer(GameObject.Find("player"+photonView.ownerId.ToString()),photonView.ownerId.ToString()+"P");
-		target = player.transform;
+		target = player == null ? null : player.transform;
 		if (target == null) {
 			Destroy(gameObject);
 			return;

@@ -24,6 +24,11 @@ public class PlayerNameLabel : Photon.MonoBehaviour {
         // Guards LateUpdate until SetPlayer has assigned player; before that player is unset.
         if (moveOk)
         {
+            if (player == null)
+            {
+                Destroy(gameObject);
+                return;
+            }
             // Only the avatar's world y is copied onto the label's local y; x is pinned to 0 and z
             // is kept.
             transform.localPosition = new Vector3(0, player.transform.position.y, transform.localPosition.z);

@@ -186,7 +186,7 @@ public class CalneniaPlayerControl : Photon.MonoBehaviour {
 		// Any non-wall collision spawns the floor effect and jump sound; after the goal it also
 		// shows the coin effect.
 		if(collision.gameObject.tag != "wall"){
-			GameObject g = (GameObject)Instantiate(floorEffect,transform.position,Quaternion.identity);
+			Instantiate(floorEffect,transform.position,Quaternion.identity);
 			jumpSe.Play();
 
 			if(isGoal){

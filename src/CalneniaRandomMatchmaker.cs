@@ -275,7 +275,7 @@ public class CalneniaRandomMatchmaker : Photon.MonoBehaviour {
 
 		//Playerプレハブ指定して生成
 		Vector3 myPos = new Vector3(startXpos[(PhotonNetwork.player.ID-1) % startXpos.Length], 0, 0);
-		GameObject player01 = (GameObject)PhotonNetwork.Instantiate("calneniaPlayerPrefab", myPos, Quaternion.identity, 0);
+		GameObject player01 = PhotonNetwork.Instantiate("calneniaPlayerPrefab", myPos, Quaternion.identity, 0);
 		
 		//PlayerフォトンViewをここで決めとく
 		myPhotonView = player01.GetComponent<PhotonView>();
@@ -284,14 +284,14 @@ public class CalneniaRandomMatchmaker : Photon.MonoBehaviour {
 		player01.SendMessage("SetMoveTrue");
 		
 		//カメラ生成	
-		GameObject playerCamera = (GameObject)(Instantiate(Resources.Load("PlayerCamera")));
+		GameObject playerCamera = (GameObject)Instantiate(Resources.Load("PlayerCamera"));
 		playerCamera.SendMessage ("SetPlayer", player01);
 			
 		//名前生成
-		GameObject nameLabel01 = (GameObject)PhotonNetwork.Instantiate("PlayerNameLabel", myPos, Quaternion.identity, 0);
+		PhotonNetwork.Instantiate("PlayerNameLabel", myPos, Quaternion.identity, 0);
 
 		//ゲーム用プレイラベル(細い線。色付き)
-		GameObject gamePlayerLabel = (GameObject)PhotonNetwork.Instantiate("GamePlayerLabel", myPos, Quaternion.identity, 0);
+		PhotonNetwork.Instantiate("GamePlayerLabel", myPos, Quaternion.identity, 0);
 		
 		//3秒後にタイムのカウントを開始する
 		StartCoroutine(MoveTrue());
@@ -357,7 +357,7 @@ public class CalneniaRandomMatchmaker : Photon.MonoBehaviour {
 		for(int i=1; i < 40; i++) {
 			// Scene objects belong to the room, not a player. Each floor sits 10 units lower, so
 			// floor 39 is at y = -390.
-			GameObject calneniaStageFloor = (GameObject)PhotonNetwork.InstantiateSceneObject(stageSet[i], new Vector3(0, i*-10, 0), Quaternion.identity, 0, null);
+			PhotonNetwork.InstantiateSceneObject(stageSet[i], new Vector3(0, i*-10, 0), Quaternion.identity, 0, null);
 		}		
 	}
 

@@ -275,17 +275,17 @@ public class CalneniaRandomMatchmaker : Photon.MonoBehaviour {
 
 		//Playerプレハブ指定して生成
 		Vector3 myPos = new Vector3(startXpos[(PhotonNetwork.player.ID-1) % startXpos.Length], 0, 0);
-		GameObject player01 = PhotonNetwork.Instantiate("calneniaPlayerPrefab", myPos, Quaternion.identity, 0);
+		GameObject myPlayer = PhotonNetwork.Instantiate("calneniaPlayerPrefab", myPos, Quaternion.identity, 0);
 		
 		//PlayerフォトンViewをここで決めとく
-		myPhotonView = player01.GetComponent<PhotonView>();
+		myPhotonView = myPlayer.GetComponent<PhotonView>();
 
 		//プレイヤーを移動状態にする
-		player01.SendMessage("SetMoveTrue");
+		myPlayer.SendMessage("SetMoveTrue");
 		
 		//カメラ生成	
 		GameObject playerCamera = (GameObject)Instantiate(Resources.Load("PlayerCamera"));
-		playerCamera.SendMessage ("SetPlayer", player01);
+		playerCamera.SendMessage ("SetPlayer", myPlayer);
 			
 		//名前生成
 		PhotonNetwork.Instantiate("PlayerNameLabel", myPos, Quaternion.identity, 0);

@@ -13,13 +13,13 @@ public class calneniaAudioLocalize : MonoBehaviour {
         language = Application.systemLanguage.ToString();
 
         // JavaClassとやらの取得
-        AndroidJavaClass activityClass = new AndroidJavaClass(
+        AndroidJavaClass localeClass = new AndroidJavaClass(
             "java/util/Locale");
         // getDefault()を取得
-        AndroidJavaObject operatorName = activityClass.CallStatic<AndroidJavaObject>(
+        AndroidJavaObject defaultLocale = localeClass.CallStatic<AndroidJavaObject>(
             "getDefault");
         // その中のgetLanguage()を取得
-        language = operatorName.Call<string>("getLanguage");
+        language = defaultLocale.Call<string>("getLanguage");
 
         if(language == "ja")
         {
